@@ -30,7 +30,8 @@ namespace MCC2CYREVO {
             // path here.
             textBoxOutput.Text = AppDomain.CurrentDomain.BaseDirectory + "output.txt";
             pathO = AppDomain.CurrentDomain.BaseDirectory;
-            textBoxInput.DragOver += DragDrop;
+            textBoxInput.DragOver += (s, ev) => ev.Effect = DragDropEffects.Copy;
+            textBoxInput.DragDrop += DragDrop;
 
             
             Console.WriteLine(getTargetFile(@"C:\Users\user1\Desktop\MultiCash MelleBex.lnk"));
@@ -64,7 +65,13 @@ namespace MCC2CYREVO {
 
             // The header literals contain accented Slovak characters, so the input is decoded as
             // windows-1250. With another encoding both header checks would fail.
-            ReadFile = new StreamReader(path, Encoding.GetEncoding("windows-1250"));
+            try {
+                ReadFile = new StreamReader(path, Encoding.GetEncoding("windows-1250"));
+            }
+            catch (Exception ex) when (ex is IOException || ex is UnauthorizedAccessException) {
+                MessageBox.Show("Neplatná cesta k vstupnému súboru!", "Chyba", MessageBoxButtons.OK, MessageBoxIcon.Error);
+                return;
+            }
 
             try {
                 if (ReadFile != null) {
@@ -103,7 +110,7 @@ namespace MCC2CYREVO {
                     using (TextWriter WriteFile = new StreamWriter(textBoxOutput.Text)) {
                         // c numbers the data rows from 1; the header row takes no index.
                         int c = 1;
-                        string iban = "", v = "";
+                        string iban = "", v = ";";
                         bool stavI = true;
                         int count = 0;
 
@@ -137,18 +144,22 @@ namespace MCC2CYREVO {
                                 string lineA = "";
                                 if (type == "SEPA") {
                                     string[] lines = vstup.Split(';');
-                                    // SEPA rows need at least three fields, or the indexer throws.
+                                    // SEPA rows need at least three fields; a blank or shorter row
+                                    // is reported in the console and skipped.
+                                    if (lines.Length < 3) {
+                                        textBoxConsole.AppendText("Problém na riadku: " + vstup + "\n");
+                                        continue;
+                                    }
                                     // Field 1 goes to IBAN and the made-unique field 2 to
                                     // RECIPIENT; BIC, PREFIX, NUMBER and BANK_COD stay empty.
                                     iban = lines[2];
                                     count = 1;
                                     while (stavI) {
-                                        // v holds every key written so far, joined with no
-                                        // separator, so a key counts as taken if it occurs
-                                        // anywhere in that text. Suffixes are tried from _1
-                                        // upward, so the keys "Alfa", "Alfa", "Alfa" become
-                                        // "Alfa", "Alfa_1", "Alfa_2".
-                                        if (v.Contains(iban)) {
+                                        // v holds every key written so far, each between ';'
+                                        // marks, so a key counts as taken only if it equals one
+                                        // of them. Suffixes are tried from _1 upward, so the keys
+                                        // "Alfa", "Alfa", "Alfa" become "Alfa", "Alfa_1", "Alfa_2".
+                                        if (v.Contains(";" + iban + ";")) {
                                             iban = lines[2] + "_" + count;
                                             count++;
                                         }
@@ -161,16 +172,21 @@ namespace MCC2CYREVO {
                                     c++;
                                     // This must run after the key is chosen so the next row sees
                                     // it as taken.
-                                    v = v + iban;
+                                    v = v + iban + ";";
                                 } else {
                                     string[] lines = vstup.Split(';');
-                                    // Foreign rows need at least six fields. The unique copy of
-                                    // field 1 fills NAME while the raw field 1 fills RECIPIENT;
-                                    // the trailing ';' leaves CC empty.
+                                    // Foreign rows need at least six fields; a blank or shorter
+                                    // row is reported in the console and skipped.
+                                    if (lines.Length < 6) {
+                                        textBoxConsole.AppendText("Problém na riadku: " + vstup + "\n");
+                                        continue;
+                                    }
+                                    // The unique copy of field 1 fills NAME while the raw field 1
+                                    // fills RECIPIENT; the trailing ';' leaves CC empty.
                                     iban = lines[1];
                                     count = 1;
                                     while (stavI) {
-                                        if (v.Contains(iban)) {
+                                        if (v.Contains(";" + iban + ";")) {
                                             iban = lines[1] + "_" + count;
                                             count++;
                                         }
@@ -181,7 +197,7 @@ namespace MCC2CYREVO {
                                     lineA = c + ";" + iban + ";" + lines[1] + ";" + lines[2] + ";" + lines[3] + ";" + lines[4] + ";" + lines[5] + ";";
                                     WriteFile.WriteLine(lineA);
                                     c++;
-                                    v = v + iban;
+                                    v = v + iban + ";";
                                 }
                             }
                         }
@@ -190,6 +206,9 @@ namespace MCC2CYREVO {
                         textBoxConsole.AppendText("Konverzia " + type + " prebehla úspešne!\n");
                     }
                 }
+            }
+            catch (Exception ex) when (ex is IOException || ex is UnauthorizedAccessException) {
+                MessageBox.Show("Neplatná cesta k výstupnému súboru!", "Chyba", MessageBoxButtons.OK, MessageBoxIcon.Error);
             } finally {
                 if (ReadFile != null) {
                     ReadFile.Close();

@@ -83,6 +83,7 @@ namespace MCC2CYREVO.Tests {
                 "Kód;IBAN;Názov 1;Názov 2",
                 "P1;SK1111;Žltý dom",
                 "P2;SK2222;Beta",
+                "",
                 "P3;SK3333;Žltý dom");
             Assert.Equal(new[] {
                 "INDEX;IBAN;BIC;PREFIX;NUMBER;BANK_COD;RECIPIENT",
@@ -97,6 +98,7 @@ namespace MCC2CYREVO.Tests {
             string[] output = ConvertTo(Path.Combine(dir, "output.txt"),
                 "Code;Name;Bank name ;Account number;Country;SWIFT address",
                 "F1;Acme;First Bank;DE123;DE;BANKDEFF",
+                "",
                 "F2;Acme;Other Bank;AT456;AT;BANKATWW");
             Assert.Equal(new[] {
                 "INDEX;NAME;RECIPIENT;RECIPIENT_BANK;ACCOUNT;COUNTRY;BIC;CC",
@@ -132,9 +134,13 @@ namespace MCC2CYREVO.Tests {
         }
 
         [Fact]
-        public void Convert_Checks_EmptyInputAndUnknownHeader() {
+        public void Convert_Checks_EmptyOrMissingPathsAndUnknownHeader() {
             string output = Path.Combine(dir, "output.txt");
             Field<TextBox>("textBoxOutput").Text = output;
+            Assert.Equal("Chyba", ClickThroughDialog("buttonConvert"));
+            Assert.False(File.Exists(output));
+
+            Field<TextBox>("textBoxInput").Text = Path.Combine(dir, "missing.csv");
             Assert.Equal("Chyba", ClickThroughDialog("buttonConvert"));
             Assert.False(File.Exists(output));
 
@@ -142,6 +148,9 @@ namespace MCC2CYREVO.Tests {
             Assert.Equal("Chyba", ClickThroughDialog("buttonConvert"));
             Assert.Contains("Problém na riadku: Meno;Ulica", Field<TextBox>("textBoxConsole").Text);
             Assert.Equal("", File.ReadAllText(output));
+
+            Field<TextBox>("textBoxOutput").Text = Path.Combine(dir, "missing", "output.txt");
+            Assert.Equal("Chyba", ClickThroughDialog("buttonConvert"));
         }
 
         // Browse
@@ -170,11 +179,11 @@ namespace MCC2CYREVO.Tests {
         // Drag and drop
 
         [Fact]
-        public void DragOverInputBox_PutsFilePathInInputBox() {
+        public void DropOnInputBox_PutsFilePathInInputBox() {
             string input = WriteInput("Kód;IBAN;Názov 1");
             var data = new DataObject(DataFormats.FileDrop, new[] { input });
             var args = new DragEventArgs(data, 0, 0, 0, DragDropEffects.Copy, DragDropEffects.None);
-            typeof(Control).GetMethod("OnDragOver", BindingFlags.NonPublic | BindingFlags.Instance)
+            typeof(Control).GetMethod("OnDragDrop", BindingFlags.NonPublic | BindingFlags.Instance)
                 .Invoke(Field<TextBox>("textBoxInput"), new object[] { args });
             Assert.Equal(input, Field<TextBox>("textBoxInput").Text);
         }
