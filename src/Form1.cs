@@ -31,7 +31,7 @@ namespace MCC2CYREVO {
             textBoxOutput.Text = AppDomain.CurrentDomain.BaseDirectory + "output.txt";
             pathO = AppDomain.CurrentDomain.BaseDirectory;
             textBoxInput.DragOver += (s, ev) => ev.Effect = DragDropEffects.Copy;
-            textBoxInput.DragDrop += DragDrop;
+            textBoxInput.DragDrop += textBoxInput_DragDrop;
 
             
             Console.WriteLine(getTargetFile(@"C:\Users\user1\Desktop\MultiCash MelleBex.lnk"));
@@ -220,7 +220,7 @@ namespace MCC2CYREVO {
 
         }
 
-        private void DragDrop(object sender, DragEventArgs e) {
+        private void textBoxInput_DragDrop(object sender, DragEventArgs e) {
             var files = (string[])e.Data.GetData(DataFormats.FileDrop);
             if (files != null && files.Length > 0) {
                 textBoxInput.Text = files[0];
