@@ -110,7 +110,7 @@ namespace MCC2CYREVO {
                     using (TextWriter WriteFile = new StreamWriter(textBoxOutput.Text)) {
                         // c numbers the data rows from 1; the header row takes no index.
                         int c = 1;
-                        string iban = "", v = ";";
+                        string name = "", usedNames = ";";
                         bool stavI = true;
                         int count = 0;
 
@@ -152,27 +152,27 @@ namespace MCC2CYREVO {
                                     }
                                     // Field 1 goes to IBAN and the made-unique field 2 to
                                     // RECIPIENT; BIC, PREFIX, NUMBER and BANK_COD stay empty.
-                                    iban = lines[2];
+                                    name = lines[2];
                                     count = 1;
                                     while (stavI) {
-                                        // v holds every key written so far, each between ';'
-                                        // marks, so a key counts as taken only if it equals one
-                                        // of them. Suffixes are tried from _1 upward, so the keys
+                                        // usedNames holds every name written so far, each between
+                                        // ';' marks, so a name counts as taken only if it equals
+                                        // one of them. Suffixes are tried from _1 upward, so the names
                                         // "Alfa", "Alfa", "Alfa" become "Alfa", "Alfa_1", "Alfa_2".
-                                        if (v.Contains(";" + iban + ";")) {
-                                            iban = lines[2] + "_" + count;
+                                        if (usedNames.Contains(";" + name + ";")) {
+                                            name = lines[2] + "_" + count;
                                             count++;
                                         }
                                         else {
                                             stavI = false;
                                         }
                                     }
-                                    lineA = c + ";" + lines[1] + ";;;;;" + iban;
+                                    lineA = c + ";" + lines[1] + ";;;;;" + name;
                                     WriteFile.WriteLine(lineA);
                                     c++;
-                                    // This must run after the key is chosen so the next row sees
+                                    // This must run after the name is chosen so the next row sees
                                     // it as taken.
-                                    v = v + iban + ";";
+                                    usedNames = usedNames + name + ";";
                                 } else {
                                     string[] lines = vstup.Split(';');
                                     // Foreign rows need at least six fields; a blank or shorter
@@ -183,21 +183,21 @@ namespace MCC2CYREVO {
                                     }
                                     // The unique copy of field 1 fills NAME while the raw field 1
                                     // fills RECIPIENT; the trailing ';' leaves CC empty.
-                                    iban = lines[1];
+                                    name = lines[1];
                                     count = 1;
                                     while (stavI) {
-                                        if (v.Contains(";" + iban + ";")) {
-                                            iban = lines[1] + "_" + count;
+                                        if (usedNames.Contains(";" + name + ";")) {
+                                            name = lines[1] + "_" + count;
                                             count++;
                                         }
                                         else {
                                             stavI = false;
                                         }
                                     }
-                                    lineA = c + ";" + iban + ";" + lines[1] + ";" + lines[2] + ";" + lines[3] + ";" + lines[4] + ";" + lines[5] + ";";
+                                    lineA = c + ";" + name + ";" + lines[1] + ";" + lines[2] + ";" + lines[3] + ";" + lines[4] + ";" + lines[5] + ";";
                                     WriteFile.WriteLine(lineA);
                                     c++;
-                                    v = v + iban + ";";
+                                    usedNames = usedNames + name + ";";
                                 }
                             }
                         }
