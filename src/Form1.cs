@@ -141,18 +141,18 @@ namespace MCC2CYREVO {
                                 }
                             }
                             else {
-                                string lineA = "";
+                                string outputLine = "";
                                 if (type == "SEPA") {
-                                    string[] lines = vstup.Split(';');
+                                    string[] fields = vstup.Split(';');
                                     // SEPA rows need at least three fields; a blank or shorter row
                                     // is reported in the console and skipped.
-                                    if (lines.Length < 3) {
+                                    if (fields.Length < 3) {
                                         textBoxConsole.AppendText("Problém na riadku: " + vstup + "\n");
                                         continue;
                                     }
                                     // Field 1 goes to IBAN and the made-unique field 2 to
                                     // RECIPIENT; BIC, PREFIX, NUMBER and BANK_COD stay empty.
-                                    name = lines[2];
+                                    name = fields[2];
                                     count = 1;
                                     while (stavI) {
                                         // usedNames holds every name written so far, each between
@@ -160,42 +160,42 @@ namespace MCC2CYREVO {
                                         // one of them. Suffixes are tried from _1 upward, so the names
                                         // "Alfa", "Alfa", "Alfa" become "Alfa", "Alfa_1", "Alfa_2".
                                         if (usedNames.Contains(";" + name + ";")) {
-                                            name = lines[2] + "_" + count;
+                                            name = fields[2] + "_" + count;
                                             count++;
                                         }
                                         else {
                                             stavI = false;
                                         }
                                     }
-                                    lineA = c + ";" + lines[1] + ";;;;;" + name;
-                                    WriteFile.WriteLine(lineA);
+                                    outputLine = c + ";" + fields[1] + ";;;;;" + name;
+                                    WriteFile.WriteLine(outputLine);
                                     c++;
                                     // This must run after the name is chosen so the next row sees
                                     // it as taken.
                                     usedNames = usedNames + name + ";";
                                 } else {
-                                    string[] lines = vstup.Split(';');
+                                    string[] fields = vstup.Split(';');
                                     // Foreign rows need at least six fields; a blank or shorter
                                     // row is reported in the console and skipped.
-                                    if (lines.Length < 6) {
+                                    if (fields.Length < 6) {
                                         textBoxConsole.AppendText("Problém na riadku: " + vstup + "\n");
                                         continue;
                                     }
                                     // The unique copy of field 1 fills NAME while the raw field 1
                                     // fills RECIPIENT; the trailing ';' leaves CC empty.
-                                    name = lines[1];
+                                    name = fields[1];
                                     count = 1;
                                     while (stavI) {
                                         if (usedNames.Contains(";" + name + ";")) {
-                                            name = lines[1] + "_" + count;
+                                            name = fields[1] + "_" + count;
                                             count++;
                                         }
                                         else {
                                             stavI = false;
                                         }
                                     }
-                                    lineA = c + ";" + name + ";" + lines[1] + ";" + lines[2] + ";" + lines[3] + ";" + lines[4] + ";" + lines[5] + ";";
-                                    WriteFile.WriteLine(lineA);
+                                    outputLine = c + ";" + name + ";" + fields[1] + ";" + fields[2] + ";" + fields[3] + ";" + fields[4] + ";" + fields[5] + ";";
+                                    WriteFile.WriteLine(outputLine);
                                     c++;
                                     usedNames = usedNames + name + ";";
                                 }
