@@ -86,18 +86,18 @@ namespace MCC2CYREVO {
                         File.Create(textBoxOutput.Text).Dispose();
                     }
                     else {
-                        bool pomvspomoc = true;
+                        bool searchingFile = true;
                         int i = 1;
-                        String pomstr = "";
-                        while (pomvspomoc) {
-                            pomstr = "output_" + i.ToString() + ".txt";
-                            textBoxOutput.Text = Path.Combine(pathO, pomstr);
+                        String fileName = "";
+                        while (searchingFile) {
+                            fileName = "output_" + i.ToString() + ".txt";
+                            textBoxOutput.Text = Path.Combine(pathO, fileName);
                             if (!File.Exists(textBoxOutput.Text)) {
                                 File.Create(textBoxOutput.Text).Dispose();
                                 textBoxConsole.AppendText("Súbor s takýmto názvom už existuje! \n");
-                                textBoxConsole.AppendText("Názov súboru bol zmenený na: " + pomstr + "\n");
+                                textBoxConsole.AppendText("Názov súboru bol zmenený na: " + fileName + "\n");
                                 i++;
-                                pomvspomoc = false;
+                                searchingFile = false;
                             }
                             else {
                                 i++;
@@ -111,11 +111,11 @@ namespace MCC2CYREVO {
                         // c numbers the data rows from 1; the header row takes no index.
                         int c = 1;
                         string name = "", usedNames = ";";
-                        bool stavI = true;
+                        bool searchingName = true;
                         int count = 0;
 
                         while ((vstup = ReadFile.ReadLine()) != null) {
-                            stavI = true;
+                            searchingName = true;
                             // Only the first line is checked, and it fixes the type for every
                             // later line. An unrecognised header shows an error and returns,
                             // leaving the just-created output empty; the reader is still closed in
@@ -154,7 +154,7 @@ namespace MCC2CYREVO {
                                     // RECIPIENT; BIC, PREFIX, NUMBER and BANK_COD stay empty.
                                     name = fields[2];
                                     count = 1;
-                                    while (stavI) {
+                                    while (searchingName) {
                                         // usedNames holds every name written so far, each between
                                         // ';' marks, so a name counts as taken only if it equals
                                         // one of them. Suffixes are tried from _1 upward, so the names
@@ -164,7 +164,7 @@ namespace MCC2CYREVO {
                                             count++;
                                         }
                                         else {
-                                            stavI = false;
+                                            searchingName = false;
                                         }
                                     }
                                     outputLine = c + ";" + fields[1] + ";;;;;" + name;
@@ -185,13 +185,13 @@ namespace MCC2CYREVO {
                                     // fills RECIPIENT; the trailing ';' leaves CC empty.
                                     name = fields[1];
                                     count = 1;
-                                    while (stavI) {
+                                    while (searchingName) {
                                         if (usedNames.Contains(";" + name + ";")) {
                                             name = fields[1] + "_" + count;
                                             count++;
                                         }
                                         else {
-                                            stavI = false;
+                                            searchingName = false;
                                         }
                                     }
                                     outputLine = c + ";" + name + ";" + fields[1] + ";" + fields[2] + ";" + fields[3] + ";" + fields[4] + ";" + fields[5] + ";";
