@@ -90,7 +90,7 @@ namespace MCC2CYREVO {
                         int i = 1;
                         String fileName = "";
                         while (searchingFile) {
-                            fileName = "output_" + i.ToString() + ".txt";
+                            fileName = "output_" + i + ".txt";
                             textBoxOutput.Text = Path.Combine(pathO, fileName);
                             if (!File.Exists(textBoxOutput.Text)) {
                                 File.Create(textBoxOutput.Text).Dispose();
